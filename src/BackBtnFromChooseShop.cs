@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BackBtnFromChooseShop : MonoBehaviour {
+
+     public void onPressBack () {
+          MainSound.instsound.clickSound();
+          Application.LoadLevel("MainMenu");
+     }
+}

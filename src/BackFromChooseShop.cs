@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BackFromChooseShop : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if( Input.GetKey( KeyCode.Escape ) ) 
+		{
+			OnBackButtonPressed();
+		}
+	}
+	
+	void OnBackButtonPressed()
+	{
+		Application.LoadLevel("MainMenu");
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class BackFromHowToPlay : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		// Escape leaves for the main menu without a click sound.
+		if (Input.GetKey(KeyCode.Escape))
+		{
+			OnBackButtonPressed();
+		}
+		
+	}
+	
+	void OnBackButtonPressed () {
+		Application.LoadLevel("MainMenu");
+	}
+}

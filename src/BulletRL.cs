@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class BulletRL : MonoBehaviour {
+
+	public AudioClip bulletsound;
+	public float moveSpeed;
+
+	private float timeBullet;
+
+	void Awake() {
+		if (PlayerPrefs.GetInt ("SFX") == 1) {
+			audio.PlayOneShot (bulletsound, 1.0f);
+		}
+	}
+
+	void Start () {
+		timeBullet = 10;
+		// Flies left and falls at half the horizontal speed.
+		gameObject.rigidbody2D.velocity = new Vector3 (moveSpeed*-1, moveSpeed/2*-1, 0);
+	}
+	
+	void Update() {
+		if (!FreezeUsed.instfreeze.isUsingFreeze && !Pause.instpause.isPause) {
+			timeBullet -= Time.deltaTime;
+		} else {
+			// Removed on freeze or pause, like BulletLR.
+			Destroy (gameObject);
+		}
+		if (timeBullet < 0) {
+			Destroy (gameObject);
+		}
+		if (Pause.instpause.isPause) {
+			GetComponent<PolygonCollider2D>().enabled = false;
+		} else {
+			GetComponent<PolygonCollider2D>().enabled = true;
+		}
+
+	}
+
+}

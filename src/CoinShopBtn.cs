@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CoinShopBtn : MonoBehaviour {
+
+     public void onPressCoinShop () {
+          MainSound.instsound.clickSound();
+          Application.LoadLevel("CoinShop");
+     }
+}
