@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using CombinationOfNumSample;
 
 /// <summary>
 /// Drives one endless round: it builds questions, spawns rising number bubbles, checks answers, and

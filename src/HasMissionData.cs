@@ -96,7 +96,7 @@ public class HasMissionData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public HasMissionData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("HasMissionDataSave","HASMISSION_LOAD_KEY_PLACEHOLDER");
+		string aa = SecurePlayerPrefs.GetString("HasMissionDataSave","HASMISSION_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(HasMissionData));
 		return  (HasMissionData) xss.Deserialize(new StringReader(aa));
 	}

@@ -167,7 +167,7 @@ public class LeaderboardData
 		PlayerPrefs.Save();
 	}
 	public LeaderboardData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("LeaderboardDataSave","LEADERBOARD_LOAD_KEY_PLACEHOLDER");
+		string aa = SecurePlayerPrefs.GetString("LeaderboardDataSave","LEADERBOARD_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(LeaderboardData));
 		return  (LeaderboardData) xss.Deserialize(new StringReader(aa));
 	}

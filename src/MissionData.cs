@@ -92,7 +92,7 @@ public class MissionData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public MissionData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("MissionDataSave","MISSION_LOAD_KEY_PLACEHOLDER");
+		string aa = SecurePlayerPrefs.GetString("MissionDataSave","MISSION_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(MissionData));
 		return  (MissionData) xss.Deserialize(new StringReader(aa));
 	}

@@ -100,7 +100,7 @@ public class PlayEndlessData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public PlayEndlessData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("PlayEndlessDataSave","PLAYENDLESS_LOAD_KEY_PLACEHOLDER");
+		string aa = SecurePlayerPrefs.GetString("PlayEndlessDataSave","PLAYENDLESS_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(PlayEndlessData));
 		return  (PlayEndlessData) xss.Deserialize(new StringReader(aa));
 	}

@@ -99,7 +99,7 @@ public class PlayStageData
 	/// Returns a new object rather than filling this one, so the caller must keep the result.
 	/// </summary>
 	public PlayStageData loadPlayerPrefs() {
-		string playstagedatasave = SecurePlayerPrefs.GetString ("PlayStageDataSave", "PLAYSTAGE_LOAD_PASSWORD");
+		string playstagedatasave = SecurePlayerPrefs.GetString ("PlayStageDataSave", "PLAYSTAGE_SAVE_PASSWORD");
 		var serializer = new XmlSerializer (typeof(PlayStageData));
 		return serializer.Deserialize(new StringReader(playstagedatasave)) as PlayStageData;
 	}

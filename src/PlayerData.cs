@@ -76,7 +76,7 @@ public class PlayerData
 	/// Returns a new object; the caller must keep the result.
 	/// </summary>
 	public PlayerData loadPlayerPrefs() {
-		string playerdatasave = SecurePlayerPrefs.GetString ("PlayerDataSave", "PLAYER_LOAD_PASSWORD");
+		string playerdatasave = SecurePlayerPrefs.GetString ("PlayerDataSave", "PLAYER_SAVE_PASSWORD");
 		var serializer = new XmlSerializer (typeof(PlayerData));
 		return serializer.Deserialize(new StringReader(playerdatasave)) as PlayerData;
 	}

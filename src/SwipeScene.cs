@@ -62,7 +62,7 @@ public class SwipeScene : MonoBehaviour {
                                    if (swipeType.x != 0.0f) {
                                         // Moved Right
                                         if (swipeType.x > 0.0f) {
-                                             sceneID = 1;
+                                             ChangeScene.instchangescene.sceneID = 1;
                                              GameObject.Find ("BG").GetComponent<Image> ().sprite = imgSelector[1];
                                              GameObject.Find ("Desc").GetComponent<Image> ().sprite = descSelector[1];
                                              forestlabel.SetActive(false);
@@ -70,7 +70,7 @@ public class SwipeScene : MonoBehaviour {
                                         }
                                         // Moved left
                                         else {
-                                             sceneID = 0;
+                                             ChangeScene.instchangescene.sceneID = 0;
                                              GameObject.Find ("BG").GetComponent<Image> ().sprite = imgSelector[0];
                                              GameObject.Find ("Desc").GetComponent<Image> ().sprite = descSelector[0];
                                              forestlabel.SetActive(true);
