@@ -1,6 +1,6 @@
 // The start: Unity's part for the game's scripts. Loads MainMenu, then reads one command a line
 // from standard input; after each, and one more frame, it prints what changed on screen (the game's own log lines and
-// sounds come as they happen).
+// sounds come as they happen). RANDOM_SEED, when set, fixes the sequence of Random.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +14,7 @@ namespace Example
 	{
 		public static void Main()
 		{
+			if (int.TryParse(Environment.GetEnvironmentVariable("RANDOM_SEED"), out int seed)) UnityEngine.Random.seed = seed;
 			Scenes.Start();
 			List<string> shown = Changes(new List<string>(), "");
 			string level = Host.Level;

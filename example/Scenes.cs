@@ -226,6 +226,7 @@ namespace Example
 			tile.label3 = Sprite2D("Label3", num, 360, 640, null);
 			Sprite2D("Shadow", num, 360, 630, null);
 			tile.calculated_num = Sprite2D("CalculatedNum", num, 360, 600, "combined");
+			tile.calculated_num.SetActive(false);
 			Sprite2D("MagicalNet", num, 360, 640, null).AddComponent<Animator>();
 			tile.clicksound = Host.Clip("click");
 			tile.mushspinsound = Host.Clip("mushroom spin");
@@ -240,6 +241,7 @@ namespace Example
 			operatorTile.optsound = Host.Clip("operator");
 			board.optPrefab = Host.Prefab(opt);
 			GameObject freeze = Sprite2D("FreezeItem", null, 360, 640, "FreezeItem");
+			freeze.GetComponent<SpriteRenderer>().sortingLayerID = 4;
 			freeze.AddComponent<CircleCollider2D>();
 			freeze.AddComponent<Animator>();
 			freeze.AddComponent<FreezeItemTheme1>();
@@ -271,6 +273,7 @@ namespace Example
 			tile.label2 = Sprite2D("Label2", bubble, 360, 640, null);
 			tile.label3 = Sprite2D("Label3", bubble, 360, 640, null);
 			tile.calculated_num = Sprite2D("CalculatedNum", bubble, 360, 600, null);
+			tile.calculated_num.SetActive(false);
 			tile.clicksound = Host.Clip("click");
 			tile.bubblecombinesound = Host.Clip("bubble combine");
 			tile.bubbleboomsound = Host.Clip("bubble boom");
@@ -282,6 +285,7 @@ namespace Example
 			operatorTile.optsound = Host.Clip("operator");
 			board.optPrefab = Host.Prefab(opt);
 			GameObject freeze = Sprite2D("FreezeItem", null, 360, 640, "FreezeItem");
+			freeze.GetComponent<SpriteRenderer>().sortingLayerID = 4;
 			freeze.AddComponent<CircleCollider2D>();
 			freeze.AddComponent<Rigidbody2D>();
 			freeze.AddComponent<FreezeItemTheme2>();

@@ -95,12 +95,15 @@ namespace Tests
 			Assert.True(condition(), "still waiting after " + seconds + " s");
 		}
 
-		/// <summary>Drags the tiles in turn across their operator onto the next, as the plan says.</summary>
+		/// <summary>Drags the first tile in turn across each operator onto the next tile, as the plan says, a quarter second apart (no double tap).</summary>
 		protected static void Combine(IList<GameObject> tiles, List<(int tile, string opt)> plan, IEnumerable<GameObject> opts, Func<GameObject, string> optOf)
 		{
 			GameObject dragged = tiles[plan[0].tile];
 			foreach ((int tile, string opt) in plan.Skip(1))
+			{
 				Drag(dragged, opts.First(o => optOf(o) == opt), tiles[tile]);
+				Host.Wait(0.25f);
+			}
 		}
 
 		/// <summary>
