@@ -302,9 +302,9 @@ namespace Example
 			obstacle.octopusPrefab.GetComponent<Octopus>().maxtimespreadink = 10;
 			obstacle.octopusPrefab.GetComponent<Octopus>().moveSpeed = 1.5f;
 			obstacle.pufferfishLRPrefab = Mover("PufferfishLR", "Pufferfish", typeof(PufferfishLR), typeof(CircleCollider2D), true);
-			obstacle.pufferfishLRPrefab.GetComponent<PufferfishLR>().moveSpeed = 1.5f;
+			obstacle.pufferfishLRPrefab.GetComponent<PufferfishLR>().moveSpeed = 1;
 			obstacle.pufferfishRLPrefab = Mover("PufferfishRL", "Pufferfish", typeof(PufferfishRL), typeof(CircleCollider2D), true);
-			obstacle.pufferfishRLPrefab.GetComponent<PufferfishRL>().moveSpeed = 1.5f;
+			obstacle.pufferfishRLPrefab.GetComponent<PufferfishRL>().moveSpeed = 1;
 			foreach (GameObject pufferfish in new[] { obstacle.pufferfishLRPrefab, obstacle.pufferfishRLPrefab })
 				pufferfish.GetComponent<CircleCollider2D>().enabled = false;
 			GameObject bulletLR = Mover("BulletLR", "Untagged", typeof(BulletLR), typeof(PolygonCollider2D), false);

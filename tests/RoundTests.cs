@@ -107,5 +107,161 @@ namespace Tests
 			Assert.False(FreezeUsed.instfreeze.isUsingFreeze);
 			Assert.True(Timing.insttime.timeLeft < frozenAt);
 		}
-	}
+	
+		[Fact]
+		public void SeaBubblesRiseCombineToTheTargetPopOnAPufferfishAndLeaveAtTheTop()
+		{
+			Start();
+			PlayArcade(1, 1);
+			BoardTh2 board = BoardTh2.instboard;
+			GameObject first = board.nums[0].gameObject;
+			float y = first.transform.position.y;
+			Host.Wait(3.1f);
+			Assert.True(first.transform.position.y > y + 2.5f);
+
+			List<(int tile, string opt)> plan = Solve(board.nums.Select(n => n.number).ToArray(), board.ques.getGivenResult(), new[] { "+" });
+			Combine(board.nums.Select(n => n.gameObject).ToList(), plan, board.opts.Select(o => o.gameObject), o => o.GetComponent<OptTh2>().opt);
+			Host.Frames(3);
+			Assert.Equal(1, Score.instscore.numQuesAns);
+			Assert.Equal(100 * plan.Count * 3, Score.instscore.score);
+
+			GameObject original = board.nums[0].gameObject;
+			WaitUntil(() => !original, 10);
+			Assert.Equal(3, Lives.instlives.maxlives);
+
+			GameObject pufferfish = null;
+			for (int tries = 0; tries < 5 && !(pufferfish && pufferfish.GetComponent<CircleCollider2D>().enabled); tries++)
+			{
+				board.pufferfish_settime = -1;
+				Host.Frame();
+				pufferfish = GameObject.FindGameObjectsWithTag("Pufferfish").Single();
+				WaitUntil(() => !pufferfish || pufferfish.GetComponent<CircleCollider2D>().enabled && Mathf.Abs(pufferfish.transform.position.x) < 3, 15);
+			}
+			GameObject bubble = board.nums.Last().gameObject;
+			Host.MouseDown(Host.ScreenPoint(bubble));
+			Host.MouseMove(Host.ScreenPoint(pufferfish));
+			Host.MouseUp();
+			Assert.Equal(2, Lives.instlives.maxlives);
+			Host.Wait(0.6f);
+			Assert.False(bubble);
+		}
+
+		[Fact]
+		public void EscapePausesAndContinueOrEscapeResumesAfterTheCountdown()
+		{
+			Start();
+			PlayArcade(1);
+			Host.Key(KeyCode.Escape);
+			Assert.True(Pause.instpause.isPause);
+			Assert.True(Shown("PauseMenu"));
+			string clock = TextOf("TextTiming");
+			Host.Wait(2);
+			Assert.Equal(clock, TextOf("TextTiming"));
+			Tap(GameObject.Find("ConBtn"));
+			Assert.False(Shown("PauseMenu"));
+			Assert.True(Shown("CountDown"));
+			Host.Wait(2.3f);
+			Assert.True(Pause.instpause.isPause);
+			Host.Wait(0.3f);
+			Assert.False(Pause.instpause.isPause);
+			Assert.False(Shown("CountDown"));
+
+			Host.Key(KeyCode.Escape);
+			Host.Frame();
+			Host.Key(KeyCode.Escape);
+			Assert.False(Shown("PauseMenu"));
+			Assert.True(Pause.instpause.isPause);
+			Host.Wait(2.6f);
+			Assert.False(Pause.instpause.isPause);
+		}
+
+		[Fact]
+		public void ArcadeGameOverPaysStarsOnlyWhenTimeRunsOutWithLivesLeft()
+		{
+			Start();
+			PlayArcade(1);
+			AnswerForest();
+			for (int life = 0; life < 3; life++)
+			{
+				Tap(GameObject.Find("SkipBtn"));
+				Host.Frames(5);
+			}
+			Host.Frame();
+			Assert.True(GameOver.instover.isOver);
+			Assert.True(Shown("ArcadeGameOver"));
+			Assert.Equal("RibbonLose", GameObject.Find("Ribbon").GetComponent<SpriteRenderer>().sprite.name);
+			int coin = Score.instscore.score / 100;
+			Assert.Equal(coin.ToString(), GameObject.Find("CoinLabel").GetComponent<TextMesh>().text);
+			Assert.Equal(coin, Data.playerdata._players[0].Coin);
+			Assert.Empty(Data.playstagedata._playstages);
+			Host.Key(KeyCode.Escape);
+			Host.Frame();
+			Assert.Equal("ChooseStage", Host.Level);
+
+			Click("Stage1");
+			Click("ConfirmItemBtn");
+			Host.Wait(3.1f);
+			for (int answer = 0; answer < 3; answer++)
+			{
+				AnswerForest();
+				Host.Wait(0.3f);
+			}
+			int score = Score.instscore.score;
+			Host.Wait(91);
+			Assert.True(Shown("ArcadeGameOver") && Shown("AskLeaderboard"));
+			Assert.Equal(new[] { 1, 1, score / 100 + 50 }, new[] { Score.instscore.gem, Score.instscore.realgem, Score.instscore.coin });
+			Assert.Equal("Star1", GameObject.Find("Star").GetComponent<SpriteRenderer>().sprite.name);
+			Assert.Contains("[analytics] gameOverArcade scene=1, stage=1, lifeItem=0, timeItem=0, lifeLeft=3, stars=1, score=" + score + ", gems=1, coins=" + (score / 100 + 50), log.ToString());
+			Start();
+			Assert.Equal(coin + score / 100 + 50, Data.playerdata._players[0].Coin);
+			Assert.Equal(1, Data.playerdata._players[0].Gem);
+			PlayStage best = Data.playstagedata._playstages.Single();
+			Assert.Equal((1, score, 1), (best.StageID, best.Score, best.Gem));
+			HasMission mission = Data.hasmissiondata._hasmissions[0];
+			Assert.Equal((2, 1, coin * 100 + score), (mission.HasGame, mission.HasGem, mission.HasScore));
+		}
+
+		[Fact]
+		public void EndlessGivesFiveLivesStepsUpLevelsAndKeepsTheBestScore()
+		{
+			Start();
+			Click("EndlessBtn");
+			Click("PlayBtn");
+			Click("ConfirmItemBtn");
+			Host.Wait(3.1f);
+			Assert.Equal(5, Lives.instlives.maxlives);
+			AnswerForest();
+			Assert.DoesNotContain("Change Level", log.ToString());
+			Host.Wait(0.3f);
+			AnswerForest();
+			Assert.Contains("Change Level : 1", log.ToString());
+			int score = Score.instscore.score;
+			for (int life = 0; life < 5; life++)
+			{
+				Tap(GameObject.Find("SkipBtn"));
+				Host.Frames(5);
+			}
+			Host.Frame();
+			Assert.True(Shown("EndlessGameOver"));
+			Assert.Equal(score, Data.playendlessdata._playendlesses.Single(p => p.StageID == 0).Score);
+
+			Host.Key(KeyCode.Escape);
+			Host.Frame();
+			Click("BackBtn");
+			Click("BackBtn");
+			Click("EndlessBtn");
+			Click("PlayBtn");
+			Click("ConfirmItemBtn");
+			Host.Wait(3.1f);
+			for (int life = 0; life < 5; life++)
+			{
+				Tap(GameObject.Find("SkipBtn"));
+				Host.Frames(5);
+			}
+			Host.Frame();
+			Assert.True(Shown("EndlessGameOver"));
+			Start();
+			Assert.Equal(score, Data.playendlessdata._playendlesses.Single(p => p.StageID == 0).Score);
+		}
+}
 }
