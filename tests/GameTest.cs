@@ -31,7 +31,7 @@ namespace Tests
 		{
 			Console.SetOut(console);
 			Host.Reset();
-			Directory.Delete(dataPath, true);
+			if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
 		}
 
 		/// <summary>A start of the game, as the example makes it; again after Reset it is a second start reading the saved file.</summary>
