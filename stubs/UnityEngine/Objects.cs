@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		public override string ToString() => name;
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj)
@@ -115,12 +114,10 @@ namespace UnityEngine
 		internal override bool IsGone => destroyed || gameObject == null || gameObject.destroyed;
 
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public Renderer renderer => gameObject.renderer;
 		public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
 		public AudioSource audio => gameObject.audio;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 	}
 
 	public class Behaviour : Component

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -25,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals(object other) => other is Vector3 v && this == v;
 		public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2;
-		public override string ToString() => string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
 	public struct Vector2
@@ -65,7 +63,6 @@ namespace UnityEngine
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
 		public static Color grey => new Color(0.5f, 0.5f, 0.5f);
 		public static Color gray => grey;
-		public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
 	public struct Bounds
@@ -83,13 +80,12 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static int seedValue = Environment.TickCount;
-		static System.Random generator = new System.Random(seedValue);
+		static System.Random generator = new System.Random();
 
+		/// <summary>Starts the sequence again from this seed.</summary>
 		public static int seed
 		{
-			get => seedValue;
-			set { seedValue = value; generator = new System.Random(value); }
+			set => generator = new System.Random(value);
 		}
 
 		/// <summary>Leaves out max.</summary>
@@ -126,9 +122,7 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
