@@ -66,6 +66,14 @@ namespace Tests
 			Assert.Equal(2, Lives.instlives.maxlives);
 			Assert.Equal(3, Score.instscore.totalNumQues);
 			Assert.Equal("x 2", TextOf("TextLives"));
+
+			int target = board.ques.getGivenResult();
+			int[] numbers = board.nums.Select(n => n.number).OrderBy(n => n).ToArray();
+			Tap(GameObject.Find("ResetBtn"));
+			Host.Frames(5);
+			Assert.Equal(1, Lives.instlives.maxlives);
+			Assert.Equal(target, board.ques.getGivenResult());
+			Assert.Equal(numbers, board.nums.Select(n => n.number).OrderBy(n => n));
 		}
 
 		[Fact]
