@@ -215,10 +215,7 @@ namespace Example
 			GameFrame();
 			Touchable("ResetBtn", null, 480, 1100, "Reset").AddComponent<Reset>();
 			BoardTh1 board = Obj("BoardTh1").AddComponent<BoardTh1>();
-			GameObject num = Sprite2D("Num", null, 360, 640, null);
-			num.AddComponent<CircleCollider2D>();
-			num.AddComponent<Rigidbody2D>();
-			num.AddComponent<Animator>();
+			GameObject num = Tile("Num");
 			NumTh1 tile = num.AddComponent<NumTh1>();
 			tile.numslabel = Digits();
 			tile.label1 = Sprite2D("Label1", num, 360, 640, null);
@@ -240,9 +237,7 @@ namespace Example
 			operatorTile.selector = opt.transform.FindChild("Selector").gameObject;
 			operatorTile.optsound = Host.Clip("operator");
 			board.optPrefab = Host.Prefab(opt);
-			GameObject freeze = Sprite2D("FreezeItem", null, 360, 640, "FreezeItem");
-			freeze.GetComponent<SpriteRenderer>().sortingLayerID = 4;
-			freeze.AddComponent<CircleCollider2D>();
+			GameObject freeze = FreezeItem();
 			freeze.AddComponent<Animator>();
 			freeze.AddComponent<FreezeItemTheme1>();
 			Sprite2D("Label", freeze, 360, 640, "snowflake");
@@ -263,10 +258,7 @@ namespace Example
 			GameFrame();
 			BoardTh2 board = Obj("BoardTh2").AddComponent<BoardTh2>();
 			board.moveUpSpeed = 1;
-			GameObject bubble = Sprite2D("Bubble", null, 360, 640, null);
-			bubble.AddComponent<CircleCollider2D>();
-			bubble.AddComponent<Rigidbody2D>();
-			bubble.AddComponent<Animator>();
+			GameObject bubble = Tile("Bubble");
 			NumTh2 tile = bubble.AddComponent<NumTh2>();
 			tile.numslabel = Digits();
 			tile.label1 = Sprite2D("Label1", bubble, 360, 640, null);
@@ -284,9 +276,7 @@ namespace Example
 			operatorTile.selector = opt.transform.FindChild("Selector").gameObject;
 			operatorTile.optsound = Host.Clip("operator");
 			board.optPrefab = Host.Prefab(opt);
-			GameObject freeze = Sprite2D("FreezeItem", null, 360, 640, "FreezeItem");
-			freeze.GetComponent<SpriteRenderer>().sortingLayerID = 4;
-			freeze.AddComponent<CircleCollider2D>();
+			GameObject freeze = FreezeItem();
 			freeze.AddComponent<Rigidbody2D>();
 			freeze.AddComponent<FreezeItemTheme2>();
 			board.freezeItemPrefab = Host.Prefab(freeze);
@@ -478,6 +468,25 @@ namespace Example
 			g.AddComponent<CorrectWrong>();
 			g.SetActive(false);
 			return g;
+		}
+
+		/// <summary>A number tile prefab's frame: a round collider, a body and an animator.</summary>
+		static GameObject Tile(string name)
+		{
+			GameObject tile = Sprite2D(name, null, 360, 640, null);
+			tile.AddComponent<CircleCollider2D>();
+			tile.AddComponent<Rigidbody2D>();
+			tile.AddComponent<Animator>();
+			return tile;
+		}
+
+		/// <summary>The freeze item prefab's frame, drawn above the tiles.</summary>
+		static GameObject FreezeItem()
+		{
+			GameObject freeze = Sprite2D("FreezeItem", null, 360, 640, "FreezeItem");
+			freeze.GetComponent<SpriteRenderer>().sortingLayerID = 4;
+			freeze.AddComponent<CircleCollider2D>();
+			return freeze;
 		}
 
 		/// <summary>The operator tile prefab's frame: a trigger with LabelOpt and an inactive Selector.</summary>
