@@ -50,7 +50,7 @@ namespace Example
 				{
 					GameObject target = words.Length > 1 ? Find(words[1]) : null;
 					if (target == null) return "nothing named " + string.Join(" ", words.Skip(1));
-					int count = words.Length > 2 ? int.Parse(words[2]) : 1;
+					int count = words.Length > 2 && int.TryParse(words[2], out int times) ? times : 1;
 					Vector3 point = Host.ScreenPoint(target);
 					for (int i = 0; i < count; i++)
 					{
