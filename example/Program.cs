@@ -37,6 +37,8 @@ namespace Example
 				shown = Changes(shown, level);
 				level = Host.Level;
 			}
+			// The end of input is the quit, where Unity writes PlayerPrefs.
+			PlayerPrefs.Save();
 		}
 
 		/// <summary>Carries out one command; says what was wrong with it, or null.</summary>

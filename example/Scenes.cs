@@ -158,6 +158,7 @@ namespace Example
 			CoinBar();
 			Press<AddCoin>("AddCoinBtn", null, 680, 1200, s => s.onPressAddCoin).pagename = "SceneShop";
 			Press<BackBtnFromChooseShop>("BackBtn", null, 70, 1200, s => s.onPressBack);
+			Obj("BackFromChooseShop").AddComponent<BackFromChooseShop>();
 			GameManager();
 		}
 
@@ -290,7 +291,7 @@ namespace Example
 			obstacle.octopusPrefab = Mover("Octopus", "Untagged", typeof(Octopus), null, false);
 			obstacle.octopusPrefab.GetComponent<Octopus>().inkPrefab = ink;
 			obstacle.octopusPrefab.GetComponent<Octopus>().maxtimespreadink = 10;
-			obstacle.octopusPrefab.GetComponent<Octopus>().moveSpeed = 1.5f;
+			obstacle.octopusPrefab.GetComponent<Octopus>().moveSpeed = 1;
 			obstacle.pufferfishLRPrefab = Mover("PufferfishLR", "Pufferfish", typeof(PufferfishLR), typeof(CircleCollider2D), true);
 			obstacle.pufferfishLRPrefab.GetComponent<PufferfishLR>().moveSpeed = 1;
 			obstacle.pufferfishRLPrefab = Mover("PufferfishRL", "Pufferfish", typeof(PufferfishRL), typeof(CircleCollider2D), true);
@@ -299,8 +300,10 @@ namespace Example
 				pufferfish.GetComponent<CircleCollider2D>().enabled = false;
 			GameObject bulletLR = Mover("BulletLR", "Untagged", typeof(BulletLR), typeof(PolygonCollider2D), false);
 			bulletLR.GetComponent<BulletLR>().moveSpeed = 3;
+			bulletLR.GetComponent<BulletLR>().bulletsound = Host.Clip("bullet");
 			GameObject bulletRL = Mover("BulletRL", "Untagged", typeof(BulletRL), typeof(PolygonCollider2D), false);
 			bulletRL.GetComponent<BulletRL>().moveSpeed = 3;
+			bulletRL.GetComponent<BulletRL>().bulletsound = Host.Clip("bullet");
 			obstacle.seahorseLRPrefab = Mover("SeahorseLR", "Untagged", typeof(SeahorseLR), null, false);
 			obstacle.seahorseLRPrefab.GetComponent<SeahorseLR>().moveSpeed = 1.5f;
 			obstacle.seahorseLRPrefab.GetComponent<SeahorseLR>().bulletPrefab = bulletLR;
@@ -344,15 +347,15 @@ namespace Example
 			over.ribbon = Sprite2D("Ribbon", over.arcadegameoverobj, 360, 900, "RibbonWin");
 			over.stagelabel = Sprite2D("StageLabel", over.arcadegameoverobj, 360, 840, "StageClear");
 			over.star = Sprite2D("Star", over.arcadegameoverobj, 360, 780, "Star0");
-			over.arcademenubtnobj = Sprite2D("ArcadeMenuBtn", over.arcadegameoverobj, 200, 400, "Menu");
-			over.arcadereplaybtnobj = Sprite2D("ArcadeReplayBtn", over.arcadegameoverobj, 360, 400, "Replay");
-			over.arcadenextstageobj = Sprite2D("ArcadeNextStageBtn", over.arcadegameoverobj, 520, 400, "NextStage");
+			over.arcademenubtnobj = OverBtn("ArcadeMenuBtn", over.arcadegameoverobj, 200, 400, "Menu", 0);
+			over.arcadereplaybtnobj = OverBtn("ArcadeReplayBtn", over.arcadegameoverobj, 360, 400, "Replay", 1);
+			over.arcadenextstageobj = OverBtn("ArcadeNextStageBtn", over.arcadegameoverobj, 520, 400, "NextStage", 2);
 			over.ribbonstyle = Sprites("RibbonWin", "RibbonLose");
 			over.stagelabelstyle = Sprites("StageClear", "StageFailed");
 			over.starstyle = Sprites("Star1", "Star2", "Star3");
 			over.endlessgameoverobj = Sprite2D("EndlessGameOver", null, 360, 640, "GameOver");
-			over.endlessmenubtnobj = Sprite2D("EndlessMenuBtn", over.endlessgameoverobj, 280, 400, "Menu");
-			over.endlessreplaybtnobj = Sprite2D("EndlessReplayBtn", over.endlessgameoverobj, 440, 400, "Replay");
+			over.endlessmenubtnobj = OverBtn("EndlessMenuBtn", over.endlessgameoverobj, 280, 400, "Menu", 0);
+			over.endlessreplaybtnobj = OverBtn("EndlessReplayBtn", over.endlessgameoverobj, 440, 400, "Replay", 1);
 			foreach (GameObject panel in new[] { over.arcadegameoverobj, over.endlessgameoverobj })
 			{
 				Mesh("ScoreLabel", panel, 360, 700);
@@ -361,6 +364,8 @@ namespace Example
 				panel.SetActive(false);
 			}
 			over.askLeaderboard = Sprite2D("AskLeaderboard", null, 360, 300, "AddToLeaderboard?");
+			OverBtn("YesBtn", over.askLeaderboard, 280, 240, "Yes", 3);
+			OverBtn("NoBtn", over.askLeaderboard, 440, 240, "No", 4);
 			over.askLeaderboard.SetActive(false);
 			Wall("Bound", "Bound", -4.1f, 0, 1, 12.8f);
 			Wall("Bound", "Bound", 4.1f, 0, 1, 12.8f);
@@ -459,6 +464,15 @@ namespace Example
 		{
 			GameObject g = Sprite2D(name, parent, x, y, sprite);
 			g.AddComponent<BoxCollider2D>();
+			return g;
+		}
+
+		/// <summary>A button of the game-over panel, drawn above the board's tiles.</summary>
+		static GameObject OverBtn(string name, GameObject parent, float x, float y, string sprite, int kind)
+		{
+			GameObject g = Touchable(name, parent, x, y, sprite);
+			g.GetComponent<SpriteRenderer>().sortingLayerID = 8;
+			g.AddComponent<GameOverBtn>().kind = kind;
 			return g;
 		}
 

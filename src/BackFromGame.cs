@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Back key handling: pause, resume, or leave to stage select after game over.
+/// Back key handling: pause, resume, or leave to stage or world select after game over.
 /// </summary>
 public class BackFromGame : MonoBehaviour
 {
@@ -36,23 +36,35 @@ public class BackFromGame : MonoBehaviour
 				Pause.instpause.pauseobj.SetActive(false);
 				protect = true;
 			} else if(GameOver.instover.isOver && Pause.instpause.isPause) {
-				// Clears the per-run settings so the next stage starts without leftovers from this
-				// one.
-				PlayerPrefs.DeleteKey("Stage");
-				PlayerPrefs.DeleteKey("MaxNum");
-				PlayerPrefs.DeleteKey("MaxOpt");
-				PlayerPrefs.DeleteKey("MaxTime");
-				PlayerPrefs.DeleteKey("PoiMushTimeStage");
-				PlayerPrefs.DeleteKey("MagicalNetTimeStage");
-				PlayerPrefs.DeleteKey("WildBoarTimeStage");
-				PlayerPrefs.DeleteKey("SeaHorseTimeStage");
-				PlayerPrefs.DeleteKey("PufferFishTimeStage");
-				PlayerPrefs.DeleteKey("OctopusTimeStage");
-				PlayerPrefs.DeleteKey("Freeze");
-				PlayerPrefs.DeleteKey("Life");
-				PlayerPrefs.DeleteKey("Time");
-				Application.LoadLevel("ChooseStage");
+				leaveGame();
 			}
+		}
+	}
+
+	/// <summary>
+	/// Leaves a finished game: by the back key, or the game-over panel's menu button.
+	/// </summary>
+	public static void leaveGame() {
+		// Clears the per-run settings so the next stage starts without leftovers from this
+		// one.
+		PlayerPrefs.DeleteKey("Stage");
+		PlayerPrefs.DeleteKey("MaxNum");
+		PlayerPrefs.DeleteKey("MaxOpt");
+		PlayerPrefs.DeleteKey("MaxTime");
+		PlayerPrefs.DeleteKey("PoiMushTimeStage");
+		PlayerPrefs.DeleteKey("MagicalNetTimeStage");
+		PlayerPrefs.DeleteKey("WildBoarTimeStage");
+		PlayerPrefs.DeleteKey("SeaHorseTimeStage");
+		PlayerPrefs.DeleteKey("PufferFishTimeStage");
+		PlayerPrefs.DeleteKey("OctopusTimeStage");
+		PlayerPrefs.DeleteKey("Freeze");
+		PlayerPrefs.DeleteKey("Life");
+		PlayerPrefs.DeleteKey("Time");
+		// Endless mode has no stage list, so it goes back to the world select.
+		if(PlayerPrefs.GetInt("Mode") == 1) {
+			Application.LoadLevel("ChooseScene");
+		} else {
+			Application.LoadLevel("ChooseStage");
 		}
 	}
 }

@@ -142,7 +142,8 @@ public class LeaderboardData
 			txt[cc,cy+1] = tempmax+string.Empty;
 			cc++;
 		}
-		if(isshow){
+		// The entry the loop left, if any, comes last.
+		if(isshow && countIndex>0){
 			txt[cc,0] = _leaderboards[indexToPointLeaderboard[0]].name;
 			txt[cc,1] = _leaderboards[indexToPointLeaderboard[0]].score+string.Empty;			
 		}

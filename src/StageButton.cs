@@ -132,33 +132,40 @@ public class StageButton : MonoBehaviour {
           {
                MainSound.instsound.clickSound();
                
-               if(scene_num == 0)
-               {
-                    PlayerPrefs.SetInt("Stage",stage_num);
-                    PlayerPrefs.SetInt("MaxNum",StageGame.maxnumscene1[stage_num-1]);
-                    PlayerPrefs.SetInt("AddNum",StageGame.addnumscene1[stage_num-1]);
-                    PlayerPrefs.SetInt("MaxOpt",StageGame.maxoptscene1[stage_num-1]);
-                    PlayerPrefs.SetInt("MaxTime",StageGame.maxtimescene1[stage_num-1]);
-                    PlayerPrefs.SetInt("PoiMushTimeStage",StageGame.poimush_timestage[stage_num-1]);
-                    PlayerPrefs.SetInt("MagicalNetTimeStage",StageGame.magicalnet_timestage[stage_num-1]);
-                    PlayerPrefs.SetInt("WildBoarTimeStage",StageGame.wildboar_timestage[stage_num-1]);
-               }
-               else if(scene_num == 1)
-               {
-                    PlayerPrefs.SetInt("Stage",stage_num);
-                    PlayerPrefs.SetInt("MaxNum",StageGame.maxnumscene2[stage_num-1]);
-                    PlayerPrefs.SetInt("AddNum",StageGame.addnumscene2[stage_num-1]);
-                    PlayerPrefs.SetInt("MaxOpt",StageGame.maxoptscene2[stage_num-1]);
-                    PlayerPrefs.SetInt("MaxTime",StageGame.maxtimescene2[stage_num-1]);
-                    PlayerPrefs.SetInt("SeaHorseTimeStage",StageGame.seahorse_timestage[stage_num-1]);
-                    PlayerPrefs.SetInt("PufferFishTimeStage",StageGame.pufferfish_timestage[stage_num-1]);
-                    PlayerPrefs.SetInt("OctopusTimeStage",StageGame.octopus_timestage[stage_num-1]);
-               }
+               setStage(scene_num, stage_num);
                Application.LoadLevel("ItemShop");
           }
           else
           {
                MainSound.instsound.clickLockSound();
+          }
+     }
+     
+     /// <summary>
+     /// Sets the per-run keys of a stage of the world, which the item shop and the round read.
+     /// </summary>
+     public static void setStage (int scene_num, int stage_num) {
+          if(scene_num == 0)
+          {
+               PlayerPrefs.SetInt("Stage",stage_num);
+               PlayerPrefs.SetInt("MaxNum",StageGame.maxnumscene1[stage_num-1]);
+               PlayerPrefs.SetInt("AddNum",StageGame.addnumscene1[stage_num-1]);
+               PlayerPrefs.SetInt("MaxOpt",StageGame.maxoptscene1[stage_num-1]);
+               PlayerPrefs.SetInt("MaxTime",StageGame.maxtimescene1[stage_num-1]);
+               PlayerPrefs.SetInt("PoiMushTimeStage",StageGame.poimush_timestage[stage_num-1]);
+               PlayerPrefs.SetInt("MagicalNetTimeStage",StageGame.magicalnet_timestage[stage_num-1]);
+               PlayerPrefs.SetInt("WildBoarTimeStage",StageGame.wildboar_timestage[stage_num-1]);
+          }
+          else if(scene_num == 1)
+          {
+               PlayerPrefs.SetInt("Stage",stage_num);
+               PlayerPrefs.SetInt("MaxNum",StageGame.maxnumscene2[stage_num-1]);
+               PlayerPrefs.SetInt("AddNum",StageGame.addnumscene2[stage_num-1]);
+               PlayerPrefs.SetInt("MaxOpt",StageGame.maxoptscene2[stage_num-1]);
+               PlayerPrefs.SetInt("MaxTime",StageGame.maxtimescene2[stage_num-1]);
+               PlayerPrefs.SetInt("SeaHorseTimeStage",StageGame.seahorse_timestage[stage_num-1]);
+               PlayerPrefs.SetInt("PufferFishTimeStage",StageGame.pufferfish_timestage[stage_num-1]);
+               PlayerPrefs.SetInt("OctopusTimeStage",StageGame.octopus_timestage[stage_num-1]);
           }
      }
      

@@ -153,7 +153,9 @@ namespace Tests
 			Click("BackBtn");
 			Assert.Equal("SceneShop", Host.Level);
 			Assert.False(PlayerPrefs.HasKey("PrevShop"));
-			Click("BackBtn");
+			Host.Key(KeyCode.Escape);
+			Host.Frame();
+			Assert.Equal("MainMenu", Host.Level);
 			Click("ArcadeBtn");
 			Click("PlayBtn");
 			Click("Stage1");

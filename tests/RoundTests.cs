@@ -152,6 +152,18 @@ namespace Tests
 			Assert.Equal(2, Lives.instlives.maxlives);
 			Host.Wait(0.6f);
 			Assert.False(bubble);
+
+			GameObject ink = null;
+			for (int tries = 0; tries < 5 && !ink; tries++)
+			{
+				board.octopus_settime = -1;
+				Host.Frame();
+				GameObject octopus = GameObject.Find("Octopus(Clone)");
+				WaitUntil(() => !octopus || GameObject.Find("Ink(Clone)"), 10);
+				ink = GameObject.Find("Ink(Clone)");
+			}
+			Assert.True(ink);
+			WaitUntil(() => !ink, 4.1f);
 		}
 
 		[Fact]
@@ -202,12 +214,10 @@ namespace Tests
 			Assert.Equal(coin.ToString(), GameObject.Find("CoinLabel").GetComponent<TextMesh>().text);
 			Assert.Equal(coin, Data.playerdata._players[0].Coin);
 			Assert.Empty(Data.playstagedata._playstages);
-			Host.Key(KeyCode.Escape);
-			Host.Frame();
-			Assert.Equal("ChooseStage", Host.Level);
-
-			Click("Stage1");
+			Tap(GameObject.Find("ArcadeReplayBtn"));
+			Assert.Equal("ItemShop", Host.Level);
 			Click("ConfirmItemBtn");
+			Assert.Equal(1, PlayerPrefs.GetInt("Stage"));
 			Host.Wait(3.1f);
 			for (int answer = 0; answer < 3; answer++)
 			{
@@ -220,13 +230,32 @@ namespace Tests
 			Assert.Equal(new[] { 1, 1, score / 100 + 50 }, new[] { Score.instscore.gem, Score.instscore.realgem, Score.instscore.coin });
 			Assert.Equal("Star1", GameObject.Find("Star").GetComponent<SpriteRenderer>().sprite.name);
 			Assert.Contains("[analytics] gameOverArcade scene=1, stage=1, lifeItem=0, timeItem=0, lifeLeft=3, stars=1, score=" + score + ", gems=1, coins=" + (score / 100 + 50), log.ToString());
+			Tap(GameObject.Find("YesBtn"));
+			Assert.False(Shown("AskLeaderboard"));
+			Assert.True(Shown("ArcadeMenuBtn") && Shown("ArcadeReplayBtn") && Shown("ArcadeNextStageBtn"));
+			Tap(GameObject.Find("ArcadeNextStageBtn"));
+			Assert.Equal("ItemShop", Host.Level);
+			Click("ConfirmItemBtn");
+			Assert.Equal(new[] { 2, StageGame.maxoptscene1[1] }, new[] { PlayerPrefs.GetInt("Stage"), PlayerPrefs.GetInt("MaxOpt") });
+			Host.Wait(3.1f);
+			for (int life = 0; life < 3; life++)
+			{
+				Tap(GameObject.Find("SkipBtn"));
+				Host.Frames(5);
+			}
+			Host.Frame();
+			Host.Key(KeyCode.Escape);
+			Host.Frame();
+			Assert.Equal("ChooseStage", Host.Level);
 			Start();
+			Leaderboard entry = Data.leaderboarddata._leaderboards.Single();
+			Assert.Equal((1, "guest", score), (entry.stageid, entry.name, entry.score));
 			Assert.Equal(coin + score / 100 + 50, Data.playerdata._players[0].Coin);
 			Assert.Equal(1, Data.playerdata._players[0].Gem);
 			PlayStage best = Data.playstagedata._playstages.Single();
 			Assert.Equal((1, score, 1), (best.StageID, best.Score, best.Gem));
 			HasMission mission = Data.hasmissiondata._hasmissions[0];
-			Assert.Equal((2, 1, coin * 100 + score), (mission.HasGame, mission.HasGem, mission.HasScore));
+			Assert.Equal((3, 1, coin * 100 + score), (mission.HasGame, mission.HasGem, mission.HasScore));
 		}
 
 		[Fact]
@@ -255,7 +284,7 @@ namespace Tests
 
 			Host.Key(KeyCode.Escape);
 			Host.Frame();
-			Click("BackBtn");
+			Assert.Equal("ChooseScene", Host.Level);
 			Click("BackBtn");
 			Click("EndlessBtn");
 			Click("PlayBtn");
@@ -268,6 +297,8 @@ namespace Tests
 			}
 			Host.Frame();
 			Assert.True(Shown("EndlessGameOver"));
+			Tap(GameObject.Find("EndlessMenuBtn"));
+			Assert.Equal("ChooseScene", Host.Level);
 			Start();
 			Assert.Equal(score, Data.playendlessdata._playendlesses.Single(p => p.StageID == 0).Score);
 		}

@@ -90,6 +90,7 @@ namespace Tests
 			board.addLeaderboard(5, "ann", 300);
 			board.addLeaderboard(9, "other", 999);
 			Assert.Equal(1, board.getCountDataOfStageId(5));
+			Assert.Equal(new[] { "ann", "300", null, null, null, null }, board.getDataToShowLeaderboard().Cast<string>());
 			board.addLeaderboard(5, "bob", 100);
 			Assert.Equal(2, board.getCountDataOfStageId(5));
 			board.addLeaderboard(5, "cat", 200);
