@@ -119,9 +119,8 @@ public class LeaderboardData
 	public string[,] getDataToShowLeaderboard() {
 	
 		string[,] txt = new string[3,2];
-		int cc = 0; int cy=0; bool isshow = false;
+		int cc = 0; int cy=0;
 		for(int i=0;i<countIndex;i++) {
-			isshow = true;
 			cy=0;
 			int closepoint=-1;
 			int tempmax = 0;
@@ -143,7 +142,7 @@ public class LeaderboardData
 			cc++;
 		}
 		// The entry the loop left, if any, comes last.
-		if(isshow && countIndex>0){
+		if(countIndex>0){
 			txt[cc,0] = _leaderboards[indexToPointLeaderboard[0]].name;
 			txt[cc,1] = _leaderboards[indexToPointLeaderboard[0]].score+string.Empty;			
 		}

@@ -22,6 +22,17 @@ namespace Tests
 			return plan.Count;
 		}
 
+		/// <summary>Skips as many questions as there are lives left, so the round ends.</summary>
+		static void SkipAll(int lives)
+		{
+			for (int life = 0; life < lives; life++)
+			{
+				Tap(GameObject.Find("SkipBtn"));
+				Host.Frames(5);
+			}
+			Host.Frame();
+		}
+
 		[Fact]
 		public void ForestRoundCombinesRefusesUndoesScoresAndSkips()
 		{
@@ -201,12 +212,7 @@ namespace Tests
 			Start();
 			PlayArcade(1);
 			AnswerForest();
-			for (int life = 0; life < 3; life++)
-			{
-				Tap(GameObject.Find("SkipBtn"));
-				Host.Frames(5);
-			}
-			Host.Frame();
+			SkipAll(3);
 			Assert.True(GameOver.instover.isOver);
 			Assert.True(Shown("ArcadeGameOver"));
 			Assert.Equal("RibbonLose", GameObject.Find("Ribbon").GetComponent<SpriteRenderer>().sprite.name);
@@ -238,12 +244,7 @@ namespace Tests
 			Click("ConfirmItemBtn");
 			Assert.Equal(new[] { 2, StageGame.maxoptscene1[1] }, new[] { PlayerPrefs.GetInt("Stage"), PlayerPrefs.GetInt("MaxOpt") });
 			Host.Wait(3.1f);
-			for (int life = 0; life < 3; life++)
-			{
-				Tap(GameObject.Find("SkipBtn"));
-				Host.Frames(5);
-			}
-			Host.Frame();
+			SkipAll(3);
 			Host.Key(KeyCode.Escape);
 			Host.Frame();
 			Assert.Equal("ChooseStage", Host.Level);
@@ -273,12 +274,7 @@ namespace Tests
 			AnswerForest();
 			Assert.Contains("Change Level : 1", log.ToString());
 			int score = Score.instscore.score;
-			for (int life = 0; life < 5; life++)
-			{
-				Tap(GameObject.Find("SkipBtn"));
-				Host.Frames(5);
-			}
-			Host.Frame();
+			SkipAll(5);
 			Assert.True(Shown("EndlessGameOver"));
 			Assert.Equal(score, Data.playendlessdata._playendlesses.Single(p => p.StageID == 0).Score);
 
@@ -290,12 +286,7 @@ namespace Tests
 			Click("PlayBtn");
 			Click("ConfirmItemBtn");
 			Host.Wait(3.1f);
-			for (int life = 0; life < 5; life++)
-			{
-				Tap(GameObject.Find("SkipBtn"));
-				Host.Frames(5);
-			}
-			Host.Frame();
+			SkipAll(5);
 			Assert.True(Shown("EndlessGameOver"));
 			Tap(GameObject.Find("EndlessMenuBtn"));
 			Assert.Equal("ChooseScene", Host.Level);
