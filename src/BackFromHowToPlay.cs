@@ -8,7 +8,7 @@ public class BackFromHowToPlay : MonoBehaviour {
 	
 	void Update () {
 		// Escape leaves for the main menu without a click sound.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			OnBackButtonPressed();
 		}

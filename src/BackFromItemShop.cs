@@ -7,7 +7,7 @@ public class BackFromItemShop : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			OnBackButtonPressed();
 		}

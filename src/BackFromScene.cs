@@ -12,7 +12,7 @@ public class BackFromScene : MonoBehaviour {
 	void Update () 
 	{
 		// Escape is also the Android back button; same reset as BackBtnFromScene.
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			OnBackButtonPressed ();
 		}
 	}

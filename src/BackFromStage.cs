@@ -9,7 +9,7 @@ public class BackFromStage : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if( Input.GetKey( KeyCode.Escape ) ) 
+		if( Input.GetKeyDown( KeyCode.Escape ) ) 
 		{
 			OnBackButtonPressed();
 		}

@@ -514,9 +514,9 @@ public class BoardTh1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Respawn loops depend on this returning true. It destroys the candidate when the bounds
-	/// overlap, but not when the positions match, because then the candidate is comparing against
-	/// itself.
+	/// Respawn loops depend on this returning true. It destroys the candidate when the positions
+	/// match or the bounds overlap, so each pass spawns a fresh one. The candidate is tagged only
+	/// after the loop, so it is never compared against itself.
 	/// </summary>
 	bool isOverllaped(GameObject checked_obj,string tagname){
 		Bounds nr = checked_obj.renderer.bounds;
@@ -526,6 +526,7 @@ public class BoardTh1 : MonoBehaviour {
 			Bounds optr = Opt.renderer.bounds;
 
 			if(checked_obj.transform.localPosition == Opt.transform.localPosition){
+				Destroy(checked_obj);
 				return true;
 			}
 
@@ -579,7 +580,7 @@ public class BoardTh1 : MonoBehaviour {
 					break;
 				}
 			}while(!isAllGettingStatus());
-			if(!nums[rannum].isTurntoPoiMush && !nums[rannum].isTurntoMagicalNet){
+			if(!nums[rannum].isTurntoPoiMush && !nums[rannum].isTurntoMagicalNet && !nums[rannum].isPushWildboar){
 				nums[rannum].isTurntoPoiMush = true;
 			}
 		}

@@ -564,9 +564,9 @@ public class BoardTh2 : MonoBehaviour {
 			
 			Bounds bound = obj.renderer.bounds;
 			
-			// A candidate at the same local position is reported as overlapping without being
-			// destroyed.
+			// A candidate at the same local position overlaps too, and is destroyed the same way.
 			if (checked_obj.transform.localPosition == obj.transform.localPosition) {
+				Destroy(checked_obj);
 				return true;
 			}
 			

@@ -113,8 +113,8 @@ public class LeaderboardData
 	}
 	/// <summary>
 	/// Each pass moves the highest score to the end of the active range and decrements countIndex.
-	/// Call getCountDataOfStageId again before reusing this data. Scores of 0 or less never beat
-	/// the starting maximum.
+	/// Call getCountDataOfStageId again before reusing this data. The starting maximum is below
+	/// every score, so each pass picks an entry even when the scores are 0 or less.
 	/// </summary>
 	public string[,] getDataToShowLeaderboard() {
 	
@@ -123,7 +123,7 @@ public class LeaderboardData
 		for(int i=0;i<countIndex;i++) {
 			cy=0;
 			int closepoint=-1;
-			int tempmax = 0;
+			int tempmax = int.MinValue;
 			string tempname=string.Empty;
 			for(int j=0;j<countIndex;j++) {
 				if(_leaderboards[indexToPointLeaderboard[j]].score>tempmax) {

@@ -498,7 +498,9 @@ public class NumTh1 : MonoBehaviour
 	
 		void OnCollisionExit2D (Collision2D col)
 		{
-				isCollideBound = false;
+				if (col.gameObject.tag == "Bound") {
+						isCollideBound = false;
+				}
 		}
 
 		void clearLabel ()

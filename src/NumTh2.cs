@@ -228,12 +228,12 @@ public class NumTh2 : MonoBehaviour {
 			if (isSelected){
 				Lives.instlives.removeLife();
 			}
+			// Deselect before popping so the operator highlight does not remain after the bubble
+			// is gone; a bubble with no operator chosen leaves another drag's choice alone.
 			if (used_opt > 0){
 				lastcol.gameObject.GetComponent<OptTh2>().unsetSelector();
+				OptThController.instoptcontroller.indexopt = -1;
 			}
-			// Deselect before popping so the operator highlight does not remain after the bubble
-			// is gone.
-			OptThController.instoptcontroller.indexopt = -1;
 			GetComponent<Animator>().Play("BubbleBoom");
 			if(PlayerPrefs.GetInt ("SFX") == 1){
 				audio.PlayOneShot(bubbleboomsound, 1);
@@ -367,7 +367,9 @@ public class NumTh2 : MonoBehaviour {
 	}
 	
 	void OnCollisionExit2D(Collision2D col){
-		isCollideBound = false;
+		if (col.gameObject.tag == "Bound") {
+			isCollideBound = false;
+		}
 	}
 	
 	private void clearLabel(){

@@ -45,10 +45,10 @@ public class PlayEndlessData
 	}
 	
 	/// <summary>
-	/// The ID is the list length before adding.
+	/// The ID is one past the list length before adding, as the default rows count from 1.
 	/// </summary>
 	public void insertScore(int playerid, int stageid, int score) {
-		_playendlesses.Add(new PlayEndless (){ PlayEndlessID = _playendlesses.Count, PlayerID = playerid, StageID = stageid, Score = score});
+		_playendlesses.Add(new PlayEndless (){ PlayEndlessID = _playendlesses.Count+1, PlayerID = playerid, StageID = stageid, Score = score});
 	}
 
 	/// <summary>

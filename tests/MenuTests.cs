@@ -168,6 +168,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HeldBackKeyLeavesOneScreenAtATime()
+		{
+			Start();
+			Click("ArcadeBtn");
+			Click("PlayBtn");
+			Click("Stage1");
+			Click("AddCoinBtn");
+			foreach (string level in new[] { "ItemShop", "ChooseStage", "ChooseScene", "MainMenu" })
+			{
+				Host.Key(KeyCode.Escape, 5);
+				Assert.Equal(level, Host.Level);
+			}
+		}
+
+		[Fact]
 		public void HowToPlayWalksTheTenPages()
 		{
 			Start();

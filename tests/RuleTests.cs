@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CombinationOfNumSample;
+using EngineHost;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +49,19 @@ namespace Tests
 			kept.number = 42;
 			question.setIniNums(new List<NumTh1> { kept });
 			Assert.Equal(42, question.getIniNums()[0]);
+		}
+
+		[Fact]
+		public void ASpawnedTileOnAnotherTilesSpotIsRemoved()
+		{
+			Start();
+			PlayArcade(1);
+			BoardTh1 board = BoardTh1.instboard;
+			GameObject spawned = (GameObject)Object.Instantiate(board.numPrefab, board.nums[0].transform.position, Quaternion.identity);
+			spawned.transform.parent = board.transform;
+			Assert.True((bool)typeof(BoardTh1).GetMethod("isOverllaped", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(board, new object[] { spawned, "Num" }));
+			Host.Frame();
+			Assert.True(spawned == null);
 		}
 
 		[Fact]
@@ -101,6 +116,9 @@ namespace Tests
 			Assert.Equal(3, board.getCountDataOfStageId(5));
 			string[,] shown = board.getDataToShowLeaderboard();
 			Assert.Equal(new[] { "dan", "400", "ann", "300", "cat", "200" }, shown.Cast<string>());
+			board.addLeaderboard(6, "eve", 0);
+			board.getCountDataOfStageId(6);
+			Assert.Equal(new[] { "eve", "0", null, null, null, null }, board.getDataToShowLeaderboard().Cast<string>());
 		}
 	}
 }

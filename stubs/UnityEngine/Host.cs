@@ -68,11 +68,16 @@ namespace EngineHost
 			World.Frame();
 		}
 
-		/// <summary>Holds the key for one frame.</summary>
-		public static void Key(KeyCode key)
+		/// <summary>Holds the key for that many frames; it is down in the first.</summary>
+		public static void Key(KeyCode key, int frames = 1)
 		{
 			Input.heldKey = key;
-			World.Frame();
+			Input.keyPressed = true;
+			for (int i = 0; i < frames; i++)
+			{
+				World.Frame();
+				Input.keyPressed = false;
+			}
 			Input.heldKey = null;
 		}
 

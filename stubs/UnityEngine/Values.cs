@@ -134,11 +134,14 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static KeyCode? heldKey;
+		internal static bool keyPressed;
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get; internal set; } = new Touch[0];
 		public static int touchCount => touches.Length;
 		public static bool GetKey(KeyCode key) => heldKey == key;
+		/// <summary>True only in the frame the key went down.</summary>
+		public static bool GetKeyDown(KeyCode key) => keyPressed && heldKey == key;
 	}
 
 	public static class Debug
