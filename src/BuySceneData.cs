@@ -87,9 +87,9 @@ public class BuySceneData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public BuySceneData loadPlayerPrefs() {
-		string aa = PlayerPrefs.GetString("BuySceneDataSave");
+		string buyscenedatasave = PlayerPrefs.GetString("BuySceneDataSave");
 		XmlSerializer xss = new XmlSerializer(typeof(BuySceneData));
-		return  (BuySceneData) xss.Deserialize(new StringReader(aa));
+		return  (BuySceneData) xss.Deserialize(new StringReader(buyscenedatasave));
 	}
 	/// <summary>
 	/// Rewinds because Serialize leaves the position at the end; without it ReadToEnd returns an

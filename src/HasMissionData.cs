@@ -96,9 +96,9 @@ public class HasMissionData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public HasMissionData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("HasMissionDataSave","HASMISSION_SAVE_KEY_PLACEHOLDER");
+		string hasmissiondatasave = SecurePlayerPrefs.GetString("HasMissionDataSave","HASMISSION_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(HasMissionData));
-		return  (HasMissionData) xss.Deserialize(new StringReader(aa));
+		return  (HasMissionData) xss.Deserialize(new StringReader(hasmissiondatasave));
 	}
 	/// <summary>
 	/// Rewind first: after Serialize the position is at the end.

@@ -167,9 +167,9 @@ public class LeaderboardData
 		PlayerPrefs.Save();
 	}
 	public LeaderboardData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("LeaderboardDataSave","LEADERBOARD_SAVE_KEY_PLACEHOLDER");
+		string leaderboarddatasave = SecurePlayerPrefs.GetString("LeaderboardDataSave","LEADERBOARD_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(LeaderboardData));
-		return  (LeaderboardData) xss.Deserialize(new StringReader(aa));
+		return  (LeaderboardData) xss.Deserialize(new StringReader(leaderboarddatasave));
 	}
 	public static string StreamToString(Stream stream)
 	{

@@ -92,9 +92,9 @@ public class MissionData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public MissionData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("MissionDataSave","MISSION_SAVE_KEY_PLACEHOLDER");
+		string missiondatasave = SecurePlayerPrefs.GetString("MissionDataSave","MISSION_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(MissionData));
-		return  (MissionData) xss.Deserialize(new StringReader(aa));
+		return  (MissionData) xss.Deserialize(new StringReader(missiondatasave));
 	}
 	/// <summary>
 	/// Rewind first: after Serialize the position is at the end.

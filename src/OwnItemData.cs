@@ -82,9 +82,9 @@ public class OwnItemData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public OwnItemData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("OwnItemDataSave","OWNITEM_SAVE_KEY_PLACEHOLDER");
+		string ownitemdatasave = SecurePlayerPrefs.GetString("OwnItemDataSave","OWNITEM_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(OwnItemData));
-		return  (OwnItemData) xss.Deserialize(new StringReader(aa));
+		return  (OwnItemData) xss.Deserialize(new StringReader(ownitemdatasave));
 	}
 	/// <summary>
 	/// Rewind first: after Serialize the position is at the end.

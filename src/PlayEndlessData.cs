@@ -100,9 +100,9 @@ public class PlayEndlessData
 	/// Deserialize throws when the stored string is empty or not XML for this type.
 	/// </summary>
 	public PlayEndlessData loadPlayerPrefs() {
-		string aa = SecurePlayerPrefs.GetString("PlayEndlessDataSave","PLAYENDLESS_SAVE_KEY_PLACEHOLDER");
+		string playendlessdatasave = SecurePlayerPrefs.GetString("PlayEndlessDataSave","PLAYENDLESS_SAVE_KEY_PLACEHOLDER");
 		XmlSerializer xss = new XmlSerializer(typeof(PlayEndlessData));
-		return  (PlayEndlessData) xss.Deserialize(new StringReader(aa));
+		return  (PlayEndlessData) xss.Deserialize(new StringReader(playendlessdatasave));
 	}
 	/// <summary>
 	/// Rewind first: after Serialize the position is at the end.
