@@ -16,7 +16,7 @@ public class AdMobManager : MonoBehaviour {
 		if(!BannerAd){
 			Vector3 pos = new Vector3 (0f, 0f, Camera.main.farClipPlane / 100f);
 			BannerAd = Instantiate(BannerAdsPrefab, pos, Quaternion.identity) as GameObject;
-			BannerAds banneradsScript = (BannerAds)BannerAd.GetComponent (typeof(BannerAds));
+			BannerAds banneradsScript = BannerAd.GetComponent<BannerAds>();
 			banneradsScript.reqAds ();
 		}
 	}
@@ -36,7 +36,7 @@ public class AdMobManager : MonoBehaviour {
 		if(!BannerAd){
 			Vector3 pos = new Vector3 (0f, 0f, Camera.main.farClipPlane / 100f);
 			BannerAd = Instantiate(BannerAdsPrefab, pos, Quaternion.identity) as GameObject;
-			BannerAds banneradsScript = (BannerAds)BannerAd.GetComponent (typeof(BannerAds));
+			BannerAds banneradsScript = BannerAd.GetComponent<BannerAds>();
 			banneradsScript.reqAds ();
 		}
 	}
@@ -45,7 +45,7 @@ public class AdMobManager : MonoBehaviour {
 		yield return new WaitForSeconds(0.7f);
 		GameObject BannerAd = GameObject.Find("BannerAds(Clone)");
 		if(BannerAd){
-			BannerAds banneradsScript = (BannerAds)BannerAd.GetComponent (typeof(BannerAds));
+			BannerAds banneradsScript = BannerAd.GetComponent<BannerAds>();
 			banneradsScript.removeAds ();
 			// Destroying the object lets a later banner scene pass the name check and request
 			// again.

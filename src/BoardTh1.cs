@@ -375,10 +375,10 @@ public class BoardTh1 : MonoBehaviour {
 			for(int i=0; i<nums.Count; i++){
 				
 				if(SkipQues.instskipques.isSkipQues){
-					nums[i].gameObject.GetComponent<NumTh1>().mustDel = true;
+					nums[i].mustDel = true;
 				}
 				if(Reset.instreset.isReset){
-					nums[i].gameObject.GetComponent<NumTh1>().mustDel = true;
+					nums[i].mustDel = true;
 				}
 				undoNums(i);
 				checkAnswer(i);
@@ -392,7 +392,7 @@ public class BoardTh1 : MonoBehaviour {
 			if(isOneNum && isConfirmOneNum){
 
 				if(nums.Count == 1){
-					nums[0].gameObject.GetComponent<NumTh1>().mustDel = true;
+					nums[0].mustDel = true;
 					isGenQues = true;
 					// Any value other than 1 here makes the ending branch score a miss.
 					countCombinedNum = 99999;
@@ -453,9 +453,9 @@ public class BoardTh1 : MonoBehaviour {
 	/// lost.
 	/// </summary>
 	void undoNums(int i){
-		if(nums[i].gameObject.GetComponent<NumTh1>().isUndo){
-			hisnums[0] = nums[i].gameObject.GetComponent<NumTh1>().historyNums[0];
-			hisnums[1] = nums[i].gameObject.GetComponent<NumTh1>().historyNums[1];
+		if(nums[i].isUndo){
+			hisnums[0] = nums[i].historyNums[0];
+			hisnums[1] = nums[i].historyNums[1];
 			for(int history=0; history<2; history++){
 				do{
 					ranwidth = Random.Range(Screen.width/12,Screen.width-Screen.width/12);
@@ -475,9 +475,9 @@ public class BoardTh1 : MonoBehaviour {
 	}
 
 	void checkAnswer(int i){
-		if(nums[i].gameObject.GetComponent<NumTh1>().number == answer){
-			numsCombined = nums[i].gameObject.GetComponent<NumTh1>().anumCombined;
-			nums[i].gameObject.GetComponent<NumTh1>().mustDel = true;
+		if(nums[i].number == answer){
+			numsCombined = nums[i].anumCombined;
+			nums[i].mustDel = true;
 			isGenQues = true;
 			
 			Score.instscore.numQuesAns++;

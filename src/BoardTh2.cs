@@ -405,7 +405,7 @@ public class BoardTh2 : MonoBehaviour {
 				
 				//for skip question
 				if (SkipQues.instskipques.isSkipQues) {
-					nums[i].gameObject.GetComponent<NumTh2>().mustDel = true;
+					nums[i].mustDel = true;
 				}
 				
 				moveUp (i);
@@ -474,13 +474,13 @@ public class BoardTh2 : MonoBehaviour {
 	}
 	
 	private void undoNums(int i) {
-		if (nums [i].gameObject.GetComponent<NumTh2> ().isUndo) {
+		if (nums [i].isUndo) {
 
-			hisnums[0] = nums[i].gameObject.GetComponent<NumTh2>().historyNums[0];
-			hisnums[1] = nums[i].gameObject.GetComponent<NumTh2>().historyNums[1];
+			hisnums[0] = nums[i].historyNums[0];
+			hisnums[1] = nums[i].historyNums[1];
 
-			iscreatebefore[0] = nums[i].gameObject.GetComponent<NumTh2>().isCreatedBefore[0];
-			iscreatebefore[1] = nums[i].gameObject.GetComponent<NumTh2>().isCreatedBefore[1];
+			iscreatebefore[0] = nums[i].isCreatedBefore[0];
+			iscreatebefore[1] = nums[i].isCreatedBefore[1];
 
 			// An undo respawns the two source numbers of a combined bubble at random mid-screen
 			// heights.
@@ -508,9 +508,9 @@ public class BoardTh2 : MonoBehaviour {
 	
 	private void checkAnswer(int i) {
 		
-		if (nums [i].gameObject.GetComponent<NumTh2> ().number == answer) {
-			numsCombined = nums [i].gameObject.GetComponent<NumTh2> ().anumCombined;
-			nums [i].gameObject.GetComponent<NumTh2> ().mustDel = true;
+		if (nums [i].number == answer) {
+			numsCombined = nums [i].anumCombined;
+			nums [i].mustDel = true;
 			isGenQues = true;			
 			Score.instscore.numQuesAns++;
 			isCheckingAns = true;

@@ -81,8 +81,8 @@ public class FreezeItemTheme2 : MonoBehaviour {
 		if(col.gameObject.tag == "UpperBound") {
 
 			// Reaching the upper bound sends the item back to the spawn height at a random x.
-			int ranx = (int)Random.Range(0 + Screen.width/12, Screen.width - Screen.width / 12);
-			int rany = (int)(Screen.height / 4);
+			int ranx = Random.Range(0 + Screen.width/12, Screen.width - Screen.width / 12);
+			int rany = Screen.height / 4;
 
 			Vector3 tmpMouse = new Vector3 (ranx, rany,  (Camera.main.farClipPlane / 100));
 			Vector3 spaceToWorld = Camera.main.ScreenToWorldPoint (tmpMouse);

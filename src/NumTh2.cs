@@ -319,8 +319,7 @@ public class NumTh2 : MonoBehaviour {
 				number *= tempNum;
 			} else if (used_opt == 4 && (number == 0 || tempNum > 0 && tempNum <= number && number % tempNum == 0)) {
 				if (number != 0){
-					double db_number = (double)number;
-					number = (int)System.Math.Round(db_number/tempNum);
+					number = (int)System.Math.Round(number/(double)tempNum);
 				}
 			}else{
 				// A refused operation leaves both bubbles as they were and keeps the operator

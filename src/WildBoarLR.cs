@@ -23,7 +23,7 @@ public class WildBoarLR : MonoBehaviour {
 
 	void Start () {
 		
-		int ranY = (int)Random.Range (minheight, maxheight);
+		int ranY = Random.Range (minheight, maxheight);
 		
 		gameObject.transform.localScale = new Vector3 (0.85f, 0.85f, 0);
 		// Depth of farClipPlane / 100 keeps the spawn and end points on the same world plane as

@@ -18,7 +18,7 @@ public class WildBoarRL : MonoBehaviour {
 
 	void Start () {
 		
-		int ranY = (int)Random.Range (minheight, maxheight);
+		int ranY = Random.Range (minheight, maxheight);
 		
 		// Negative x scale flips the sprite to face left.
 		gameObject.transform.localScale = new Vector3 (-0.85f, 0.85f, 0);
