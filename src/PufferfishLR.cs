@@ -28,23 +28,23 @@ public class PufferfishLR : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Variale num1 dengan Random Object.
-		int num1=0;
+		// Variale num_height dengan Random Object.
+		int num_height=0;
 
 		//Ini berguna supaya Obstacle selalu terjadi di area yang berbeda.
 		if(Obstacle.instobs.isTopObs) {
-			// Integer Random.Range excludes its maximum, so num1 is in [minheight, midheight).
+			// Integer Random.Range excludes its maximum, so num_height is in [minheight, midheight).
 			// Screen y grows upward, so a top obstacle puts the fish in the lower band.
-			num1 = Random.Range(minheight,midheight);
+			num_height = Random.Range(minheight,midheight);
 		}
 		else {
-			num1 = Random.Range(midheight,maxheight);
+			num_height = Random.Range(midheight,maxheight);
 		}
 		
 		// ScreenToWorldPoint needs a distance from the camera in z, and farClipPlane/100 sets that
 		// depth.
-		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num1,Camera.main.farClipPlane/100)); 
-		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num1,Camera.main.farClipPlane/100));
+		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num_height,Camera.main.farClipPlane/100)); 
+		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num_height,Camera.main.farClipPlane/100));
 		
 		moveRightSmall();
 		// The integer overload gives whole seconds from 5 to 9 before the first swell.

@@ -18,22 +18,22 @@ public class PufferfishRL : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		int num1=0;
+		int num_height=0;
 		
 		//Ini berguna supaya Obstacle selalu terjadi di area yang berbeda.
 		if(Obstacle.instobs.isTopObs) {
 			// Integer Random.Range excludes the maximum. A top obstacle puts the fish in the lower
 			// band, otherwise it goes in the upper band.
-			num1 = Random.Range(minheight,midheight);
+			num_height = Random.Range(minheight,midheight);
 		}
 		else {
-			num1 = Random.Range(midheight,maxheight);
+			num_height = Random.Range(midheight,maxheight);
 		}
 		
 		// It enters a tenth of the width past the right edge and is removed a tenth past the left.
 		// On a 1000-pixel screen that is x 1100 to -100.
-		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num1,Camera.main.farClipPlane/100)); 
-		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num1,Camera.main.farClipPlane/100));
+		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num_height,Camera.main.farClipPlane/100)); 
+		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num_height,Camera.main.farClipPlane/100));
 		
 		moveLeftSmall();
 		// Whole seconds from 5 to 9 before the first swell.

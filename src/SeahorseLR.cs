@@ -31,10 +31,10 @@ public class SeahorseLR : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		int num1 = Random.Range(midheight,maxheight);
+		int num_height = Random.Range(midheight,maxheight);
 		
-		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num1,Camera.main.farClipPlane/100)); 
-		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num1,Camera.main.farClipPlane/100));
+		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num_height,Camera.main.farClipPlane/100)); 
+		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num_height,Camera.main.farClipPlane/100));
 		// Whole seconds from 2 to 15 before the shot, counted only while the game is not frozen or
 		// paused.
 		timeshootbullet = Random.Range (2,16);

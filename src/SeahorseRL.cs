@@ -25,12 +25,12 @@ public class SeahorseRL : MonoBehaviour {
 	void Start () {
 		
 		// Only the upper band, [midheight, maxheight), is used, whichever side the obstacle is on.
-		int num1 = Random.Range(midheight,maxheight);
+		int num_height = Random.Range(midheight,maxheight);
 		
 		// It starts a tenth of the width past the right edge and is destroyed once past the left
 		// edge by the same margin.
-		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num1,Camera.main.farClipPlane/100)); 
-		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num1,Camera.main.farClipPlane/100));
+		this.gameObject.transform.position = Camera.main.ScreenToWorldPoint( new Vector3 (maxwidth,num_height,Camera.main.farClipPlane/100)); 
+		endPoint = Camera.main.ScreenToWorldPoint( new Vector3 (minwidth,num_height,Camera.main.farClipPlane/100));
 		timeshootbullet = Random.Range (2,16);
 		
 	}
