@@ -519,18 +519,18 @@ public class BoardTh1 : MonoBehaviour {
 	/// after the loop, so it is never compared against itself.
 	/// </summary>
 	bool isOverllaped(GameObject checked_obj,string tagname){
-		Bounds nr = checked_obj.renderer.bounds;
-		GameObject[] Opts = GameObject.FindGameObjectsWithTag(tagname);
+		Bounds checked_bound = checked_obj.renderer.bounds;
+		GameObject[] objs = GameObject.FindGameObjectsWithTag(tagname);
 		
-		foreach(GameObject Opt in Opts){
-			Bounds optr = Opt.renderer.bounds;
+		foreach(GameObject obj in objs){
+			Bounds bound = obj.renderer.bounds;
 
-			if(checked_obj.transform.localPosition == Opt.transform.localPosition){
+			if(checked_obj.transform.localPosition == obj.transform.localPosition){
 				Destroy(checked_obj);
 				return true;
 			}
 
-			if(nr.Intersects(optr)){
+			if(checked_bound.Intersects(bound)){
 				Destroy(checked_obj);
 				return true;
 			}

@@ -119,9 +119,9 @@ public class LeaderboardData
 	public string[,] getDataToShowLeaderboard() {
 	
 		string[,] txt = new string[3,2];
-		int cc = 0; int cy=0;
+		int row = 0; int column=0;
 		for(int i=0;i<countIndex;i++) {
-			cy=0;
+			column=0;
 			int closepoint=-1;
 			int tempmax = int.MinValue;
 			string tempname=string.Empty;
@@ -137,14 +137,14 @@ public class LeaderboardData
 			swap(indexToPointLeaderboard,closepoint,countIndex-1);
 			
 			countIndex--;
-			txt[cc,cy] = tempname+string.Empty;
-			txt[cc,cy+1] = tempmax+string.Empty;
-			cc++;
+			txt[row,column] = tempname+string.Empty;
+			txt[row,column+1] = tempmax+string.Empty;
+			row++;
 		}
 		// The entry the loop left, if any, comes last.
 		if(countIndex>0){
-			txt[cc,0] = _leaderboards[indexToPointLeaderboard[0]].name;
-			txt[cc,1] = _leaderboards[indexToPointLeaderboard[0]].score+string.Empty;			
+			txt[row,0] = _leaderboards[indexToPointLeaderboard[0]].name;
+			txt[row,1] = _leaderboards[indexToPointLeaderboard[0]].score+string.Empty;			
 		}
 				
 		return txt;

@@ -306,20 +306,20 @@ public class NumTh2 : MonoBehaviour {
 		// Combine only happens while dragging and after an operator was crossed.
 		if (touchOpt && col.gameObject.tag == "Num" && isSelected){
 			
-			int temp_prior_num = number;
-			bool temp_is_newcreated = isNewCreated;
-			int tempNum = col.gameObject.GetComponent<NumTh2>().number;
-			bool tempIsNewCreated = col.gameObject.GetComponent<NumTh2>().isNewCreated;
+			int firstNum = number;
+			bool firstIsNewCreated = isNewCreated;
+			int lastNum = col.gameObject.GetComponent<NumTh2>().number;
+			bool lastIsNewCreated = col.gameObject.GetComponent<NumTh2>().isNewCreated;
 			
 			if (used_opt == 1) {
-				number += tempNum;
-			} else if (used_opt == 2 && tempNum >= 0 && tempNum <= number) {
-				number -= tempNum;
+				number += lastNum;
+			} else if (used_opt == 2 && lastNum >= 0 && lastNum <= number) {
+				number -= lastNum;
 			} else if (used_opt == 3) {
-				number *= tempNum;
-			} else if (used_opt == 4 && (number == 0 || tempNum > 0 && tempNum <= number && number % tempNum == 0)) {
+				number *= lastNum;
+			} else if (used_opt == 4 && (number == 0 || lastNum > 0 && lastNum <= number && number % lastNum == 0)) {
 				if (number != 0){
-					number = (int)System.Math.Round(number/(double)tempNum);
+					number = (int)System.Math.Round(number/(double)lastNum);
 				}
 			}else{
 				// A refused operation leaves both bubbles as they were and keeps the operator
@@ -341,10 +341,10 @@ public class NumTh2 : MonoBehaviour {
 			isNewCreated = false;
 			canUndo = true;
 			
-			historyNums[0] = temp_prior_num;
-			historyNums[1] = tempNum;
-			isCreatedBefore[0] = temp_is_newcreated;
-			isCreatedBefore[1] = tempIsNewCreated;
+			historyNums[0] = firstNum;
+			historyNums[1] = lastNum;
+			isCreatedBefore[0] = firstIsNewCreated;
+			isCreatedBefore[1] = lastIsNewCreated;
 			
 			isCombined = true;
 			col.gameObject.GetComponent<NumTh2>().isJustCol = true;
@@ -382,18 +382,18 @@ public class NumTh2 : MonoBehaviour {
 	/// 2; for one digit number itself is used as the sprite index.
 	/// </summary>
 	private void calDigit(){
-		string NUM = string.Empty;
+		string tempDigit = string.Empty;
 		if (number >= 0) {
-			NUM = "" + number + "";
+			tempDigit = "" + number;
 			if (number/100 > 0){
 				digit = 3;
-				digitnum[0] = int.Parse(NUM.Substring(0, 1));	// 0 ---> 1 digit
-				digitnum[1] = int.Parse(NUM.Substring(1, 1));	// 1 ---> 2 digit
-				digitnum[2] = int.Parse(NUM.Substring(2));	// 2 ---> 3 digit
+				digitnum[0] = int.Parse(tempDigit.Substring(0, 1));	// 0 ---> 1 digit
+				digitnum[1] = int.Parse(tempDigit.Substring(1, 1));	// 1 ---> 2 digit
+				digitnum[2] = int.Parse(tempDigit.Substring(2));	// 2 ---> 3 digit
 			} else if (number/10 > 0){
 				digit = 2;
-				digitnum[0] = int.Parse(NUM.Substring(0, 1));	// 0 ---> 1 digit
-				digitnum[1] = int.Parse(NUM.Substring(1));	// 1 ---> 2 digit
+				digitnum[0] = int.Parse(tempDigit.Substring(0, 1));	// 0 ---> 1 digit
+				digitnum[1] = int.Parse(tempDigit.Substring(1));	// 1 ---> 2 digit
 			} else {
 				digit = 1;
 			}

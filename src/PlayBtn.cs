@@ -8,10 +8,10 @@ public class PlayBtn : MonoBehaviour {
 
 	public void onPressPlayBtn(){
 		int tempScene = ChangeScene.instchangescene.sceneID; 
-		foreach(BuyScene temp in GameManager.instgamedata.buyscenedata._buyscenes){
+		foreach(BuyScene buyscene in GameManager.instgamedata.buyscenedata._buyscenes){
 			// Purchase records number worlds from one higher than sceneID, so world N is unlocked
 			// by a record with SceneID N + 1.
-			if(temp.SceneID == tempScene + 1){
+			if(buyscene.SceneID == tempScene + 1){
 				hasScene = true;
 			}
 		}

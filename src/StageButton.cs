@@ -19,26 +19,26 @@ public class StageButton : MonoBehaviour {
           
           if(scene_num == 0)
           {
-               int temp1 = 0;
+               int stage_gem = 0;
                foreach(PlayStage play_stage in GameManager.instgamedata.playstagedata._playstages)
                {
                     if(play_stage.StageID == stage_num)
                     {
-                         temp1 = play_stage.Gem;
+                         stage_gem = play_stage.Gem;
                     }
                }
                
-               int tempGem = 0;
+               int prev_stage_gem = 0;
                foreach(PlayStage play_stage in GameManager.instgamedata.playstagedata._playstages)
                {
                     if(play_stage.StageID == stage_num-1)
                     {
-                         tempGem = play_stage.Gem;
+                         prev_stage_gem = play_stage.Gem;
                     }
                }
-               if(temp1 == 0)
+               if(stage_gem == 0)
                {
-                    if(stage_num!=1 && tempGem == 0)
+                    if(stage_num!=1 && prev_stage_gem == 0)
                     {
                          isOpen = false;
                     }
@@ -49,21 +49,21 @@ public class StageButton : MonoBehaviour {
                          LockTextStage.enabled = false;
                     }
                }
-               else if(temp1 == 1)
+               else if(stage_gem == 1)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
                     LockTextStage.enabled = false;
                     StarStage.sprite = gemstyle[0];
                }
-               else if(temp1 == 2)
+               else if(stage_gem == 2)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
                     LockTextStage.enabled = false;
                     StarStage.sprite = gemstyle[1];
                }
-               else if(temp1 == 3)
+               else if(stage_gem == 3)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
@@ -73,26 +73,26 @@ public class StageButton : MonoBehaviour {
           }
           else if (scene_num == 1)
           {
-               int temp1 = 0;
+               int stage_gem = 0;
                foreach(PlayStage play_stage in GameManager.instgamedata.playstagedata._playstages)
                {
                	if(play_stage.StageID == stage_num+30)
                	{
-                         temp1 = play_stage.Gem;
+                         stage_gem = play_stage.Gem;
                     }
                }
                
-               int tempGem = 0;
+               int prev_stage_gem = 0;
                foreach(PlayStage play_stage in GameManager.instgamedata.playstagedata._playstages)
                {
                     if(play_stage.StageID == stage_num+29)
                     {
-                         tempGem = play_stage.Gem;
+                         prev_stage_gem = play_stage.Gem;
                     }
                }
-               if(temp1 == 0)
+               if(stage_gem == 0)
                {
-                    if(stage_num!=1 && tempGem == 0)
+                    if(stage_num!=1 && prev_stage_gem == 0)
                     {
                          isOpen = false;
                     }
@@ -103,21 +103,21 @@ public class StageButton : MonoBehaviour {
                          LockTextStage.enabled = false;
                     }
                }
-               else if(temp1 == 1)
+               else if(stage_gem == 1)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
                     LockTextStage.enabled = false;
                     StarStage.sprite = gemstyle[0];
                }
-               else if(temp1 == 2)
+               else if(stage_gem == 2)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
                     LockTextStage.enabled = false;
                     StarStage.sprite = gemstyle[1];
                }
-               else if(temp1 == 3)
+               else if(stage_gem == 3)
                {
                     this.gameObject.GetComponent<Image>().sprite = typebtn[0];
                     StarStage.enabled = true;
